@@ -1,0 +1,14 @@
+namespace Facebook.Unity.Mobile
+{
+	/// <summary>
+	/// Mobile-only callbacks; each takes the raw message string from the native side.
+	/// </summary>
+	internal interface IMobileFacebookCallbackHandler : IFacebookCallbackHandler
+	{
+		void OnAppInviteComplete(string message);
+
+		void OnFetchDeferredAppLinkComplete(string message);
+
+		void OnRefreshCurrentAccessTokenComplete(string message);
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class MyDailyFreeCoinManager : MonoBehaviour
+{
+	
+	public UILabel LabelFreeCoin;
+	public GameObject CloseButton;
+	private bool clickDisabled;
+
+	#region MonoBehaviour functions
+	void Awake()
+	{
+		clickDisabled = true;
+		UIEventListener.Get(CloseButton).onClick = new UIEventListener.VoidDelegate(CloseButtonOnClick);
+		clickDisabled = false;
+	}
+
+	void OnEnable()
+	{
+		clickDisabled = false;
+		GameObject.Find("SoundManager").GetComponent<MySoundManager>().PlaySoundDailyFreeCoin();
+	}
+	void Start () 
+	{
+		LabelFreeCoin.text = "+" + 30.ToString();
+	}
+	#endregion
+
+	#region button functions
+	private void CloseButtonOnClick(GameObject receivedGO)
+	{
+		clickDisabled = true;
+		GameObject.Find("SoundManager").GetComponent<MySoundManager>().PlaySoundClick();
+		GameObject.Find("GameManager").GetComponent<MyScreensLoader>().GoBack();
+	}
+	#endregion
+}
