@@ -59,19 +59,19 @@ public class MyFlurryManager : MonoBehaviour
 		}
 
 		isBannerVisible = false;
-		FlurryAds.fetchAdsForSpace( MyGameConstants.FLURRY_ID_BANNER, FlurryAdPlacement.InterstitialMainView );
+		FlurryAds.fetchAdsForSpace( MyGameConstants.FLURRY_ID_BANNER, FlurryAdPlacement.BannerBottom );
 	}
 
 	public void ShowInterstitial()
 	{
 		isInterstitialVisible = false;
-		FlurryAds.fetchAdsForSpace( MyGameConstants.FLURRY_ID_INTERSTITIAL, FlurryAdPlacement.InterstitialFullScreen );
+		FlurryAds.fetchAdsForSpace( MyGameConstants.FLURRY_ID_INTERSTITIAL, FlurryAdPlacement.FullScreen );
 	}
 
 	
 	public void PlayVideo()
 	{
-		FlurryAds.fetchAdsForSpace( MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.InterstitialFullScreen );
+		FlurryAds.fetchAdsForSpace( MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.FullScreen );
 	}
 
 	public void DestroyBanner()
@@ -141,7 +141,7 @@ public class MyFlurryManager : MonoBehaviour
 		{
 			if(!isBannerVisible)
 			{
-				FlurryAds.displayAd( MyGameConstants.FLURRY_ID_BANNER, FlurryAdPlacement.InterstitialMainView, 1000 );
+				FlurryAds.displayAd( MyGameConstants.FLURRY_ID_BANNER, FlurryAdPlacement.BannerBottom, 1000 );
 				isBannerVisible = true;
 			}
 		}
@@ -149,13 +149,13 @@ public class MyFlurryManager : MonoBehaviour
 		{
 			if(!isInterstitialVisible)
 			{
-				FlurryAds.displayAd( MyGameConstants.FLURRY_ID_INTERSTITIAL, FlurryAdPlacement.InterstitialFullScreen, 1000 );
+				FlurryAds.displayAd( MyGameConstants.FLURRY_ID_INTERSTITIAL, FlurryAdPlacement.FullScreen, 1000 );
 				isInterstitialVisible = true;
 			}
 		}
 		else if(adSpace.Equals(MyGameConstants.FLURRY_ID_VIDEO)) 
 		{
-			FlurryAds.displayAd( MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.InterstitialFullScreen, 1000 );
+			FlurryAds.displayAd( MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.FullScreen, 1000 );
 			VideoAdManager.giveCoinsForPlayingVideo();
 		}
 	}

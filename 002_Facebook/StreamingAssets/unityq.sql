@@ -1,0 +1,21 @@
+-- Question database (unityq.dll): 3 categories x 2 stages x 2 levels; each question is all-on with the answer taps applied.
+CREATE TABLE QUESTION (category INTEGER, stage INTEGER, level INTEGER, question TEXT, answer TEXT);
+CREATE TABLE STAGE (category INTEGER, stage INTEGER, stage_name TEXT, levels_to_unlock INTEGER);
+INSERT INTO STAGE (category, stage, stage_name, levels_to_unlock) VALUES (1, 1, '1', 0);
+INSERT INTO STAGE (category, stage, stage_name, levels_to_unlock) VALUES (1, 2, '2', 2);
+INSERT INTO STAGE (category, stage, stage_name, levels_to_unlock) VALUES (2, 1, '1', 0);
+INSERT INTO STAGE (category, stage, stage_name, levels_to_unlock) VALUES (2, 2, '2', 2);
+INSERT INTO STAGE (category, stage, stage_name, levels_to_unlock) VALUES (3, 1, '1', 0);
+INSERT INTO STAGE (category, stage, stage_name, levels_to_unlock) VALUES (3, 2, '2', 2);
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (1, 1, 1, '1T:1F:1T|1T:1F:1T|1F:1T:1T', '1:2|1:1');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (1, 1, 2, '2T:1F:1F|2T:1T:1T|2T:1T:2T', '1:1|2:1');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (1, 2, 1, '4F:1F:6F|4T:4T:6F|4T:6T:4F|4F:6F:4T', '1:4|1:1|3:2');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (1, 2, 2, '2T:1T:2T:2F|2T:1F:3T:1T|2T:3T:1T:2T|2T:1T:3T:3T', '4:1|2:2|1:2');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (2, 1, 1, '7T:5T:1T:1F|5T:5T:7T:7T|7T:1T:7F:1T', '4:2|4:3');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (2, 1, 2, '4F:6F:4T:3T|6T:3T:6F:4F|6T:6F:3F:4F|4T:3F:3F:6F', '4:2|3:4|1:1');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (2, 2, 1, '5F:1F:6F:2F|2T:6F:6F:2T|6T:5T:1F:6T|6T:2F:1F:5F|2T:5T:1F:5T', '4:1|3:4|2:1');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (2, 2, 2, '7T:2T:3T:4T:7T|3T:3T:2T:3T:3T|4F:4T:4F:7T:7T|4T:2F:3F:7F:2F', '5:4|1:3|3:4');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (3, 1, 1, '3F:4T:4T:2F:2T|4F:4F:2F:2T:4T|3F:3F:1T:4F:4T|1F:3F:3T:4T:1T|1F:2T:3T:3T:2T', '1:1|1:4|3:2');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (3, 1, 2, '6T:1F:6F:1T:7F|7F:5F:5T:7T:6F|7F:5T:5T:6T:6F|6F:5T:7T:5F:7F|1F:1T:5F:1F:1T', '1:2|5:1|2:1|4:5');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (3, 2, 1, '1F:2T:7T:3T:2T|1T:3T:3F:7T:4T|7T:1T:4T:3T:5T|7F:5F:3T:3F:3T|3T:7T:6T:2F:6T', '2:1|4:5|2:4|1:1');
+INSERT INTO QUESTION (category, stage, level, question, answer) VALUES (3, 2, 2, '4T:6F:4T:3F:7F|7T:6T:6T:3T:4T|3T:2T:4F:2F:4F|4T:6T:3F:4T:5T|1T:7T:7T:5T:7F', '3:2|3:1|4:3|5:1');
