@@ -25,6 +25,12 @@ namespace TapjoyUnity
 		public static event Action<string> OnVideoError;
 #pragma warning restore 0067
 
+		static Tapjoy()
+		{
+			// A restarted program connects again; the balance stays on Tapjoy's side.
+			Player.Restarting += () => IsConnected = false;
+		}
+
 		public static void Connect()
 		{
 			Player.Later( () =>
