@@ -65,6 +65,12 @@ public abstract class GameTest : IDisposable
 		return go == null ? null : go.GetComponent<UILabel>().text;
 	}
 
+	/// <summary>The text of the toast message, shown or faded out.</summary>
+	protected static string Toast()
+	{
+		return GameObject.Find("GameManager").GetComponent<MyScreensLoader>().ToastMessage.transform.Find("ToastLabel").GetComponent<UILabel>().text;
+	}
+
 	protected static bool IsOpen(string screen)
 	{
 		return GameObject.Find("/UI Root/Camera/" + screen) != null;
