@@ -213,62 +213,34 @@ public static class Scene
 		gridContainer.AddComponent<UISprite>();
 		GameObject grid = Child(gridContainer, "Grid");
 		grid.AddComponent<UIGrid>();
-		GameObject restartButton = Child(playScreen, "RestartButton");
-		GameObject hintButton = Child(playScreen, "HintButton");
-		UILabel countLabel = Label(playScreen, "CountLabel");
+		// Both play screens have the same fields; the editor's has two more.
+		dynamic play = editor ? (object)playScreen.AddComponent<MyPlayScreenManagerForDBCreation>() : playScreen.AddComponent<MyPlayScreenManager>();
+		play.QuestionManager = questionManager;
+		play.Grid_Container = gridContainer;
+		play.Grid = grid;
+		play.Bulb_Cross = Bulb(prefabs, "Bulb_Cross");
+		play.Bulb_X = Bulb(prefabs, "Bulb_X");
+		play.Bulb_Round = Bulb(prefabs, "Bulb_Round");
+		play.Bulb_HorizontalSimple = Bulb(prefabs, "Bulb_HorizontalSimple");
+		play.Bulb_HorizontalLarge = Bulb(prefabs, "Bulb_HorizontalLarge");
+		play.Bulb_VerticalSimple = Bulb(prefabs, "Bulb_VerticalSimple");
+		play.Bulb_VerticalLarge = Bulb(prefabs, "Bulb_VerticalLarge");
+		play.RestartButton = Child(playScreen, "RestartButton");
+		play.HintButton = Child(playScreen, "HintButton");
+		play.HintDialogBox = hintDialog;
+		play.MessageDialogBox = messageDialog;
+		play.EndLevelDialogBox = loader.EndLevelDialogBox;
+		play.EndStageDialogBox = loader.EndStageDialogBox;
+		play.EndCategoryDialogBox = loader.EndCategoryDialogBox;
+		play.EndGameDialogBox = loader.EndGameDialogBox;
+		play.CoinLabel = coinLabel;
+		play.CategoryLabel = categoryLabel;
+		play.LevelLabel = levelLabel;
+		play.CountLabel = Label(playScreen, "CountLabel");
 		if (editor)
 		{
-			MyPlayScreenManagerForDBCreation play = playScreen.AddComponent<MyPlayScreenManagerForDBCreation>();
-			play.QuestionManager = questionManager;
-			play.Grid_Container = gridContainer;
-			play.Grid = grid;
-			play.Bulb_Cross = Bulb(prefabs, "Bulb_Cross");
-			play.Bulb_X = Bulb(prefabs, "Bulb_X");
-			play.Bulb_Round = Bulb(prefabs, "Bulb_Round");
-			play.Bulb_HorizontalSimple = Bulb(prefabs, "Bulb_HorizontalSimple");
-			play.Bulb_HorizontalLarge = Bulb(prefabs, "Bulb_HorizontalLarge");
-			play.Bulb_VerticalSimple = Bulb(prefabs, "Bulb_VerticalSimple");
-			play.Bulb_VerticalLarge = Bulb(prefabs, "Bulb_VerticalLarge");
-			play.RestartButton = restartButton;
-			play.HintButton = hintButton;
-			play.HintDialogBox = hintDialog;
-			play.MessageDialogBox = messageDialog;
-			play.EndLevelDialogBox = loader.EndLevelDialogBox;
-			play.EndStageDialogBox = loader.EndStageDialogBox;
-			play.EndCategoryDialogBox = loader.EndCategoryDialogBox;
-			play.EndGameDialogBox = loader.EndGameDialogBox;
-			play.CoinLabel = coinLabel;
-			play.CategoryLabel = categoryLabel;
-			play.LevelLabel = levelLabel;
-			play.CountLabel = countLabel;
 			play.ShowGridInStringButton = Child(playScreen, "ShowGridInStringButton");
 			play.GridInStringLabel = Label(playScreen, "GridInStringLabel");
-		}
-		else
-		{
-			MyPlayScreenManager play = playScreen.AddComponent<MyPlayScreenManager>();
-			play.QuestionManager = questionManager;
-			play.Grid_Container = gridContainer;
-			play.Grid = grid;
-			play.Bulb_Cross = Bulb(prefabs, "Bulb_Cross");
-			play.Bulb_X = Bulb(prefabs, "Bulb_X");
-			play.Bulb_Round = Bulb(prefabs, "Bulb_Round");
-			play.Bulb_HorizontalSimple = Bulb(prefabs, "Bulb_HorizontalSimple");
-			play.Bulb_HorizontalLarge = Bulb(prefabs, "Bulb_HorizontalLarge");
-			play.Bulb_VerticalSimple = Bulb(prefabs, "Bulb_VerticalSimple");
-			play.Bulb_VerticalLarge = Bulb(prefabs, "Bulb_VerticalLarge");
-			play.RestartButton = restartButton;
-			play.HintButton = hintButton;
-			play.HintDialogBox = hintDialog;
-			play.MessageDialogBox = messageDialog;
-			play.EndLevelDialogBox = loader.EndLevelDialogBox;
-			play.EndStageDialogBox = loader.EndStageDialogBox;
-			play.EndCategoryDialogBox = loader.EndCategoryDialogBox;
-			play.EndGameDialogBox = loader.EndGameDialogBox;
-			play.CoinLabel = coinLabel;
-			play.CategoryLabel = categoryLabel;
-			play.LevelLabel = levelLabel;
-			play.CountLabel = countLabel;
 		}
 		loader.PlayScreen = playScreen;
 		#endregion
