@@ -145,12 +145,9 @@ namespace UnityEngine
 		private static List<MonoBehaviour> ActiveBehaviours()
 		{
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
-			foreach (GameObject go in ActiveObjects())
+			foreach (GameObject root in roots.ToArray())
 			{
-				foreach (Component component in go.components)
-				{
-					if (component is MonoBehaviour) found.Add((MonoBehaviour)component);
-				}
+				if (root.activeInHierarchy) found.AddRange(Behaviours(root));
 			}
 			return found;
 		}
