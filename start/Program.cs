@@ -17,11 +17,33 @@ public static class Program
 	{
 		Console.OutputEncoding = Encoding.UTF8;
 		Start(Array.IndexOf(args, "--editor") >= 0);
+		GameObject.Find("GameManager").GetComponent<MyScreensLoader>().ToastMessage.AddComponent<ToastPrinter>();
 		Console.WriteLine(Help);
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			if (line.Trim().Length > 0) Execute(line);
+		}
+	}
+
+	/// <summary>
+	/// Prints each toast's text when it appears: the toast fades out while a command runs, before the
+	/// player can look.
+	/// </summary>
+	private class ToastPrinter : MonoBehaviour
+	{
+		private string printed;
+
+		private void OnEnable()
+		{
+			printed = null;
+		}
+
+		private void Update()
+		{
+			string text = GetComponentInChildren<UILabel>().text;
+			if (text.Length > 0 && text != printed) Console.WriteLine("toast: " + text);
+			printed = text;
 		}
 	}
 

@@ -22,12 +22,12 @@ public class AdTests : GameTest
 	public void ABannerAtStartAndAnInterstitialOnceSeventyScreensWereShown()
 	{
 		StartAndCloseDailyCoin();
-		Assert.Contains("Flurry ad shown: Light Puzzle - Banner (BannerBottom)", Printed());
+		Assert.Contains("Flurry ad shown: " + MyGameConstants.FLURRY_ID_BANNER + " (BannerBottom)", Printed());
 		ShowSeventyScreens();
 		Assert.Equal(70, MyPlayerPrefsManager.loadCountForInterstitial());
 		Assert.DoesNotContain("Interstitial", Printed());
 		Do("back");
-		Assert.Contains("Flurry ad shown: Light Puzzle - Interstitial (FullScreen)", Printed());
+		Assert.Contains("Flurry ad shown: " + MyGameConstants.FLURRY_ID_INTERSTITIAL + " (FullScreen)", Printed());
 		Assert.Equal(1, MyPlayerPrefsManager.loadCountForInterstitial());
 	}
 
@@ -37,7 +37,7 @@ public class AdTests : GameTest
 		StartAndCloseDailyCoin();
 		Do("tap StartButton", "tap HelpCloseButton", "tap TopBarCoinShopButton");
 		Printed();
-		string[] shown = { "AdColony video shown", "Flurry ad shown: Light Puzzle - Video", "AppLovin rewarded video shown", "Tapjoy content shown: VideoPlacement" };
+		string[] shown = { "AdColony video shown", "Flurry ad shown: " + MyGameConstants.FLURRY_ID_VIDEO + " (FullScreen)", "AppLovin rewarded video shown", "Tapjoy content shown: VideoPlacement" };
 		for (int i = 0; i < 7; i++)
 		{
 			PlayVideo();
@@ -64,7 +64,7 @@ public class AdTests : GameTest
 		Start();
 		ShowSeventyScreens();
 		Do("back");
-		Assert.DoesNotContain("shown: Light Puzzle", Printed());
+		Assert.DoesNotContain("Flurry ad shown", Printed());
 		Assert.DoesNotContain("InMobi", Printed());
 		Assert.Equal(1, MyPlayerPrefsManager.loadCountForInterstitial());
 	}

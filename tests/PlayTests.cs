@@ -103,6 +103,7 @@ public class PlayTests : GameTest
 		Start();
 		Do("tap ContinueButton");
 		Assert.Equal("Level: 1-1-2", Label("/UI Root/Camera/TopBar/LevelLabel"));
+		Assert.Equal("1030", Label("/UI Root/Camera/TopBar/CoinLabel"));
 	}
 
 	[Fact]

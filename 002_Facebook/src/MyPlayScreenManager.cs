@@ -152,6 +152,7 @@ public class MyPlayScreenManager : MonoBehaviour {
 		LoadQuestionManagerFromDB ();
 		RefreshCategoryText();
 		RefreshLevelText();
+		RefreshCoinText();
 
 		StartCoroutine( ShowQuestion() );
 		StartCoroutine( ShowQuestionAnimation() );

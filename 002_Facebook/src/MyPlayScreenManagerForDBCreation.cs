@@ -191,6 +191,7 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
 		LoadQuestionManagerFromDB();
 		RefreshCategoryText();
 		RefreshLevelText();
+		RefreshCoinText();
 		StartCoroutine(ShowQuestion());
 		StartCoroutine(ShowQuestionAnimation());
 	}
