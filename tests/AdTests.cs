@@ -56,6 +56,20 @@ public class AdTests : GameTest
 	}
 
 	[Fact]
+	public void AFlurryVideoClosedBeforeItsEndPaysNothing()
+	{
+		StartAndCloseDailyCoin();
+		Do("tap CoinShopButton");
+		PlayVideo();
+		Assert.Equal(1050, Coins);
+		Prime31.FlurryAds.ClosedBeforeTheEnd = true;
+		Printed();
+		PlayVideo();
+		Assert.Contains("Flurry ad shown: " + MyGameConstants.FLURRY_ID_VIDEO + " (FullScreen)", Printed());
+		Assert.Equal(1050, Coins);
+	}
+
+	[Fact]
 	public void AdFreeShowsNoBannerAndNoInterstitialAfterARestart()
 	{
 		Start();

@@ -99,6 +99,7 @@ public abstract class GameTest : IDisposable
 		Exception[] errors = Player.Errors.ToArray();
 		Player.Reset();
 		Prime31.FlurryAds.Fails = false;
+		Prime31.FlurryAds.ClosedBeforeTheEnd = false;
 		InMobiAndroid.Fails = false;
 		TapjoyUnity.Tapjoy.Fails = false;
 		AppLovin.Fails = false;

@@ -34,7 +34,11 @@ public class MoreGamesTests : GameTest
 			Printed();
 			Do("tap 7001");
 			Assert.Contains("open url: http://apps.torlevel.example/app/word-tower", Printed());
-			Do("back");
+			Input.Press(KeyCode.Escape);
+			Player.Frame();
+			Assert.True(IsOpen("InAppAdScreen/Scrollview/Grid/7001/Icon"));
+			Assert.Contains(icon, UnityEngine.Object.FindObjectsOfType<Texture2D>());
+			Player.RunUntilIdle();
 			Assert.Equal("screens: StartScreen\n", Show());
 
 			Do("tap SelectLanguageButton", "tap SpanishButton", "tap MoreGamesButton");

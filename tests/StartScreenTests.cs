@@ -46,6 +46,17 @@ public class StartScreenTests : GameTest
 	}
 
 	[Fact]
+	public void RestartWithADialogOpenLetsTheNextDialogOpen()
+	{
+		Start();
+		GameObject.Find("GameManager").GetComponent<MyScreensLoader>().CloseAllScreensAndOpenStartScreen();
+		Player.RunUntilIdle();
+		Assert.Equal("screens: StartScreen\n", Show());
+		Do("tap SelectLanguageButton");
+		Assert.True(IsOpen("SelectLanguageDialogBox"));
+	}
+
+	[Fact]
 	public void SoundButtonSwitchesSoundAndTheChoiceSurvivesARestart()
 	{
 		StartAndCloseDailyCoin();

@@ -156,7 +156,6 @@ public class MyFlurryManager : MonoBehaviour
 		else if(adSpace.Equals(MyGameConstants.FLURRY_ID_VIDEO)) 
 		{
 			FlurryAds.displayAd( MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.FullScreen, 1000 );
-			VideoAdManager.giveCoinsForPlayingVideo();
 		}
 	}
 	
@@ -165,6 +164,11 @@ public class MyFlurryManager : MonoBehaviour
 	{
 		FlurryAds.removeAd(adSpace );
 		Debug.Log("My Flurry onVideoCompletedEvent: " + adSpace);
+
+		if(adSpace.Equals(MyGameConstants.FLURRY_ID_VIDEO))
+		{
+			VideoAdManager.giveCoinsForPlayingVideo();
+		}
 	}
 
 

@@ -19,6 +19,7 @@ public class MyInAppAdManager : MonoBehaviour
 
 	void OnEnable () 
 	{
+		StopAllCoroutines();
 		DestroyInAppAdButtons();
 
 		if(IsThereInternetConnection()){

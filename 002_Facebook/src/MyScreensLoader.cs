@@ -148,6 +148,8 @@ public class MyScreensLoader : MonoBehaviour
 		ToastMessage.SetActive(false);
 		TopBar.SetActive(false);
 		HelpDialogBox.SetActive(false);
+		IsOpenDialogBox = false;
+		CurrentDialogBox = MyScreensEnum.Empty;
 
 
 		//Mostra a tela de Start
@@ -386,8 +388,10 @@ public class MyScreensLoader : MonoBehaviour
 		System.GC.Collect();
 		Resources.UnloadUnusedAssets();
 		Texture2D[] texturesInMem = FindObjectsOfType<Texture2D>() as Texture2D[];
+		UITexture[] texturesOnScreen = FindObjectsOfType<UITexture>() as UITexture[];
 		foreach (Texture2D texture in texturesInMem) {
-			Destroy(texture);
+			if (Array.Find(texturesOnScreen, uiTexture => uiTexture.mainTexture == texture) == null)
+				Destroy(texture);
 		}
 
 		TweenAlpha animation = TweenAlpha.Begin(screen, 0.3f, 0f);

@@ -25,8 +25,8 @@ public class MySwipeInputManager : MonoBehaviour
 			}
 			if (touch.phase == TouchPhase.Ended)
 			{
-				// The larger axis decides the direction. A horizontal move of 80 pixels or less
-				// logs nothing.
+				// The larger axis decides the direction. A move of 80 pixels or less along it logs
+				// nothing.
 				if (Mathf.Abs( fp.x - lp.x) > (Mathf.Abs(fp.y - lp.y)))
 				{
 					if ((fp.x - lp.x) > 80f)
@@ -44,7 +44,7 @@ public class MySwipeInputManager : MonoBehaviour
 					{
 						Debug.Log("My Up");
 					}
-					else
+					else if ((fp.y - lp.y) > 80f)
 					{
 						Debug.Log("My Down");
 					}

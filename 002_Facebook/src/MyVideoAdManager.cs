@@ -98,6 +98,7 @@ public class MyVideoAdManager : MonoBehaviour
 
 		// This count feeds the daily cap in verifyIfPlayVideo.
 		MyPlayerPrefsManager.saveVideoPlayTimes(MyPlayerPrefsManager.loadVideoPlayTimes() + 1);
+		countTryNumber = 0;
 	}
 
 	/// <summary>

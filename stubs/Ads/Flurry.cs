@@ -1,4 +1,4 @@
-// Stand-in for Prime31's Flurry plug-in (FlurryAnalytics, FlurryAds, FlurryAndroidManager): not the real SDK. Ads are printed, answers come a frame later.
+// Stand-in for Prime31's Flurry plug-in (FlurryAnalytics, FlurryAds, FlurryAndroidManager): not the real SDK. Ads are printed, answers come a frame later; a full-screen ad plays its video to the end unless a test closes it.
 using System;
 using UnityEngine;
 
@@ -20,6 +20,11 @@ namespace Prime31
 		/// </summary>
 		public static bool Fails;
 
+		/// <summary>
+		/// Set by a test: the player closes each full-screen ad before its video ends.
+		/// </summary>
+		public static bool ClosedBeforeTheEnd;
+
 		public static void enableAds( bool enableTestAds )
 		{
 		}
@@ -32,6 +37,10 @@ namespace Prime31
 		public static void displayAd( string space, FlurryAdPlacement placement, long timeout )
 		{
 			Debug.Log( "Flurry ad shown: " + space + " (" + placement + ")" );
+			if( placement == FlurryAdPlacement.FullScreen )
+			{
+				Player.Later( () => FlurryAndroidManager.answerDisplay( space, !ClosedBeforeTheEnd ) );
+			}
 		}
 
 		public static void removeAd( string space )
@@ -61,6 +70,18 @@ namespace Prime31
 			if( handler != null )
 			{
 				handler( space );
+			}
+		}
+
+		internal static void answerDisplay( string space, bool completed )
+		{
+			if( completed && onVideoCompletedEvent != null )
+			{
+				onVideoCompletedEvent( space );
+			}
+			if( onAdClosedEvent != null )
+			{
+				onAdClosedEvent( space );
 			}
 		}
 	}

@@ -377,6 +377,11 @@ namespace UnityEngine
 		{
 			return Player.StartCoroutine(this, routine);
 		}
+
+		public void StopAllCoroutines()
+		{
+			Player.StopCoroutines(this);
+		}
 	}
 
 	public sealed class Coroutine

@@ -207,8 +207,13 @@ namespace UnityEngine
 		/// <summary>OnDisable, and the script's coroutines stop, as when Unity deactivates an object.</summary>
 		internal static void Disable(MonoBehaviour behaviour)
 		{
-			coroutines.RemoveAll(coroutine => coroutine.owner == behaviour);
+			StopCoroutines(behaviour);
 			Call(behaviour, "OnDisable", null);
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			coroutines.RemoveAll(coroutine => coroutine.owner == owner);
 		}
 
 		internal static void Destroy(Object obj)
