@@ -76,7 +76,7 @@ public class MyChooseLevelScreenManager : MonoBehaviour
 			
 			LevelButtonTemp = NGUITools.AddChild(ScrollviewPanel, LevelButtonWithNumber_Prefab);
 			LevelButtonTemp.GetComponent<MyLevelButtonManager>().LevelText = level.ToString();
-			LevelButtonTemp.name = (6000 + level).ToString();
+			LevelButtonTemp.name = (MyGameConstants.PREFIX_LEVEL_BUTTON_ID + level).ToString();
 			UIEventListener.Get(LevelButtonTemp).onClick = new UIEventListener.VoidDelegate(LevelButtonOnClick);
 			
 			if(MyDatabaseManager.VerifyIfSolvedLevelFromDB(categoryGot,stageGot,level))
@@ -107,7 +107,7 @@ public class MyChooseLevelScreenManager : MonoBehaviour
 	private void LevelButtonOnClick(GameObject ReceivedGO)
 	{
 		GameObject.Find("SoundManager").GetComponent<MySoundManager>().PlaySoundClick();
-		MyPlayerPrefsManager.saveLevelToPlay(int.Parse(ReceivedGO.name)-6000);
+		MyPlayerPrefsManager.saveLevelToPlay(int.Parse(ReceivedGO.name)-MyGameConstants.PREFIX_LEVEL_BUTTON_ID);
 		GameObject.Find("GameManager").GetComponent<MyScreensLoader>().OpenSpecificScreen(MyScreensEnum.PlayScreen);
 	}
 	

@@ -85,7 +85,7 @@ public class MyChooseStageScreenManager : MonoBehaviour
 			{
 				//stage enabled
 				StageButtonTemp = NGUITools.AddChild(ScrollviewPanel, EnabledStageButton_Prefab);
-				StageButtonTemp.name = (5000 + stage).ToString();
+				StageButtonTemp.name = (MyGameConstants.PREFIX_STAGE_BUTTON_ID + stage).ToString();
 				UIEventListener.Get(StageButtonTemp).onClick = new UIEventListener.VoidDelegate(StageButtonOnClick);
 				StageButtonTemp.GetComponent<MyStageButtonManager>().StageText = Localization.Get("Stage") + ": " + stageName;
 				
@@ -110,7 +110,7 @@ public class MyChooseStageScreenManager : MonoBehaviour
 			{
 				//stage disabled
 				StageButtonTemp = NGUITools.AddChild(ScrollviewPanel, DisabledStageButton_Prefab);
-				StageButtonTemp.name = (5000 + stage).ToString();
+				StageButtonTemp.name = (MyGameConstants.PREFIX_STAGE_BUTTON_ID + stage).ToString();
 				StageButtonTemp.GetComponent<MyStageButtonManager>().StageText = Localization.Get("Stage") + ": " + stageName;
 				StageButtonTemp.GetComponent<MyStageButtonManager>().StageProgressValue = 0;
 				StageButtonTemp.GetComponent<MyStageButtonManager>().StageProgressBarText = string.Format(Localization.Get("LockedUntil"),levelsToUnlock);
@@ -133,7 +133,7 @@ public class MyChooseStageScreenManager : MonoBehaviour
 	private void StageButtonOnClick(GameObject ReceivedGO)
 	{	
 		GameObject.Find("SoundManager").GetComponent<MySoundManager>().PlaySoundClick();
-		int stage = int.Parse(ReceivedGO.name)-5000;
+		int stage = int.Parse(ReceivedGO.name)-MyGameConstants.PREFIX_STAGE_BUTTON_ID;
 		MyPlayerPrefsManager.saveStageToPlay(stage);
 		
 		GameObject.Find("GameManager").GetComponent<MyScreensLoader>().OpenSpecificScreen(MyScreensEnum.ChooseLevelScreen);

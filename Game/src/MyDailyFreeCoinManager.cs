@@ -22,7 +22,7 @@ public class MyDailyFreeCoinManager : MonoBehaviour
 	}
 	void Start () 
 	{
-		LabelFreeCoin.text = "+" + 30.ToString();
+		LabelFreeCoin.text = "+" + MyGameConstants.COIN_FREE_PER_DAY.ToString();
 	}
 	#endregion
 

@@ -61,7 +61,7 @@ public class MyPlayScreenManager : MonoBehaviour {
 		
 		MyHintDialogBoxManager hintDialogBoxManager = HintDialogBox.GetComponent<MyHintDialogBoxManager>();
 		hintDialogBoxManager.TitleText = Localization.Get("HintShowLetterTitle");
-		hintDialogBoxManager.MessageText = string.Format(Localization.Get("HintShowLetterMessage"), 100.ToString() );
+		hintDialogBoxManager.MessageText = string.Format(Localization.Get("HintShowLetterMessage"), MyGameConstants.COIN_HINT_SHOW_LETTER.ToString() );
 		hintDialogBoxManager.HintType = MyHintEnum.HINT_SHOW_LETTER;
 		hintDialogBoxManager.dialogBoxDelegate = ExecuteHint;
 		
@@ -78,7 +78,7 @@ public class MyPlayScreenManager : MonoBehaviour {
 		int coin = MyPlayerPrefsManager.loadCoin ();
 		
 		// A hint costs 100 coins, the same amount shown in the dialog message.
-		if(coin >= 100){
+		if(coin >= MyGameConstants.COIN_HINT_SHOW_LETTER){
 		
 			// Hints are capped at the solution length. Once every step is shown, a message is
 			// shown instead and no coins are taken.
@@ -92,7 +92,7 @@ public class MyPlayScreenManager : MonoBehaviour {
 				
 				StartCoroutine( ShowHints() );
 				
-				MyPlayerPrefsManager.saveCoin (coin - 100);
+				MyPlayerPrefsManager.saveCoin (coin - MyGameConstants.COIN_HINT_SHOW_LETTER);
 				
 				RefreshCoinText ();
 				

@@ -122,7 +122,7 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
 		MyHintDialogBoxManager _dialogBoxManager = HintDialogBox.GetComponent<MyHintDialogBoxManager>();
 		_dialogBoxManager.TitleText = Localization.Get("Hint");
 		// The price of 100 shown here must match the 100 checked and deducted in ExecuteHint.
-		_dialogBoxManager.MessageText = String.Format(Localization.Get("HintMessage"), 100.ToString());
+		_dialogBoxManager.MessageText = String.Format(Localization.Get("HintMessage"), MyGameConstants.COIN_HINT_SHOW_LETTER.ToString());
 		_dialogBoxManager.HintType = MyHintEnum.HINT_SHOW_LETTER;
 		_dialogBoxManager.dialogBoxDelegate = ExecuteHint;
 		GameObject.Find("GameManager").GetComponent<MyScreensLoader>().OpenDialogBox(MyScreensEnum.HintDialogBox);
@@ -135,7 +135,7 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
 			// Coins are checked and deducted only after the player confirms. Each hint reveals one
 			// more step of the stored answer.
 			int coins = MyPlayerPrefsManager.loadCoin();
-			if (coins >= 100)
+			if (coins >= MyGameConstants.COIN_HINT_SHOW_LETTER)
 			{
 				// Hints are capped by the number of answer steps, because ShowHints indexes
 				// answerCols and answerRows by the hint count.
@@ -146,7 +146,7 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
 					// question state and the numbered solution steps stay valid.
 					StartCoroutine(ShowQuestion());
 					StartCoroutine(ShowHints());
-					MyPlayerPrefsManager.saveCoin(coins - 100);
+					MyPlayerPrefsManager.saveCoin(coins - MyGameConstants.COIN_HINT_SHOW_LETTER);
 					RefreshCoinText();
 				} else {
 					MyMessageDialogBoxManager _dialogBoxManager = MessageDialogBox.GetComponent<MyMessageDialogBoxManager>();

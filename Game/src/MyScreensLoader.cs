@@ -373,7 +373,7 @@ public class MyScreensLoader : MonoBehaviour
 
 		//Verifica se exibe o Interstitial Ad
 		int temp_qtd_interstitial = MyPlayerPrefsManager.loadCountForInterstitial();
-		if(temp_qtd_interstitial >= 70){
+		if(temp_qtd_interstitial >= MyGameConstants.ADMOB_NUMBER_SCREENS_FOR_INTERSTITIAL){
 			AdNetworkSelectManager.ShowInterstitial();
 			MyPlayerPrefsManager.saveCountForInterstitial(1);
 		}else{

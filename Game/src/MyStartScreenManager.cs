@@ -108,7 +108,7 @@ public class MyStartScreenManager : MonoBehaviour
 		// First run: no stored date, so the bonus is granted at once and today is recorded.
 		if (lastFreeCoinDateTimeString.Equals(string.Empty))
 		{
-			MyPlayerPrefsManager.saveCoin(coin + 30);
+			MyPlayerPrefsManager.saveCoin(coin + MyGameConstants.COIN_FREE_PER_DAY);
 			MyPlayerPrefsManager.saveLastFreeCoinDateTime(nowDateTime);
 
 			return true;
@@ -128,7 +128,7 @@ public class MyStartScreenManager : MonoBehaviour
 		// now 00:01 the next day still qualifies.
 		if (lastPlayYear < nowYear || (lastPlayYear == nowYear && (lastPlayMonth < nowMonth || (lastPlayMonth == nowMonth && lastPlayDay < nowDay))))
 		{
-			MyPlayerPrefsManager.saveCoin(coin + 30);
+			MyPlayerPrefsManager.saveCoin(coin + MyGameConstants.COIN_FREE_PER_DAY);
 			MyPlayerPrefsManager.saveLastFreeCoinDateTime(nowDateTime);
 			return true;
 		}

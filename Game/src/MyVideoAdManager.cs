@@ -88,12 +88,12 @@ public class MyVideoAdManager : MonoBehaviour
 	public void giveCoinsForPlayingVideo ()
 	{
 		int coin = MyPlayerPrefsManager.loadCoin();
-		MyPlayerPrefsManager.saveCoin(coin + 20);
+		MyPlayerPrefsManager.saveCoin(coin + MyGameConstants.COIN_WATCH_VIDEO);
 
 		if (TopBarCoinLabel != null)
 		if (TopBarCoinLabel.enabled)
 		{
-			TopBarCoinLabel.text = (coin + 20).ToString();
+			TopBarCoinLabel.text = (coin + MyGameConstants.COIN_WATCH_VIDEO).ToString();
 		}
 
 		// This count feeds the daily cap in verifyIfPlayVideo.
@@ -149,7 +149,7 @@ public class MyVideoAdManager : MonoBehaviour
 		}
 
 		int videoPlayTimes = MyPlayerPrefsManager.loadVideoPlayTimes();
-		if (videoPlayTimes < 7)
+		if (videoPlayTimes < MyGameConstants.MAX_VIDEO_PLAY_PER_DAY)
 		{
 			return true;
 		}
