@@ -19,11 +19,11 @@ public class MyChooseCategoryManager : MonoBehaviour
 
 	private void Awake()
 	{
-		UIEventListener.Get(Category1Button).onClick = new UIEventListener.VoidDelegate(Category1ButtonOnClick);
-		UIEventListener.Get(Category2Button).onClick = new UIEventListener.VoidDelegate(Category2ButtonOnClick);
-		UIEventListener.Get(Category3Button).onClick = new UIEventListener.VoidDelegate(Category3ButtonOnClick);
-		UIEventListener.Get(Category4Button).onClick = new UIEventListener.VoidDelegate(Category4ButtonOnClick);
-		UIEventListener.Get(Category5Button).onClick = new UIEventListener.VoidDelegate(Category5ButtonOnClick);
+		UIEventListener.Get(Category1Button).onClick = Category1ButtonOnClick;
+		UIEventListener.Get(Category2Button).onClick = Category2ButtonOnClick;
+		UIEventListener.Get(Category3Button).onClick = Category3ButtonOnClick;
+		UIEventListener.Get(Category4Button).onClick = Category4ButtonOnClick;
+		UIEventListener.Get(Category5Button).onClick = Category5ButtonOnClick;
 
 	}
 	

@@ -32,13 +32,13 @@ public class MyCoinShopScreenManager : MonoBehaviour
 
 	void Awake()
 	{
-		UIEventListener.Get(CoinPack1Button).onClick = new UIEventListener.VoidDelegate(CoinPack1ButtonOnClick);
-		UIEventListener.Get(CoinPack2Button).onClick = new UIEventListener.VoidDelegate(CoinPack2ButtonOnClick);
-		UIEventListener.Get(CoinPack3Button).onClick = new UIEventListener.VoidDelegate(CoinPack3ButtonOnClick);
-		UIEventListener.Get(CoinPack4Button).onClick = new UIEventListener.VoidDelegate(CoinPack4ButtonOnClick);
-		UIEventListener.Get(CoinPack5Button).onClick = new UIEventListener.VoidDelegate(CoinPack5ButtonOnClick);
-		UIEventListener.Get(CloseButton).onClick = new UIEventListener.VoidDelegate(CloseButtonOnClick);
-		UIEventListener.Get(AdColonyButton).onClick = new UIEventListener.VoidDelegate(AdColonyButtonOnClick);
+		UIEventListener.Get(CoinPack1Button).onClick = CoinPack1ButtonOnClick;
+		UIEventListener.Get(CoinPack2Button).onClick = CoinPack2ButtonOnClick;
+		UIEventListener.Get(CoinPack3Button).onClick = CoinPack3ButtonOnClick;
+		UIEventListener.Get(CoinPack4Button).onClick = CoinPack4ButtonOnClick;
+		UIEventListener.Get(CoinPack5Button).onClick = CoinPack5ButtonOnClick;
+		UIEventListener.Get(CloseButton).onClick = CloseButtonOnClick;
+		UIEventListener.Get(AdColonyButton).onClick = AdColonyButtonOnClick;
 		
 		CoinPack1_CoinAmountLabel.text = MyGameConstants.COIN_PACK1_COIN_AMOUNT.ToString();
 		CoinPack2_CoinAmountLabel.text = MyGameConstants.COIN_PACK2_COIN_AMOUNT.ToString();

@@ -11,7 +11,7 @@ public class MyDailyFreeCoinManager : MonoBehaviour
 	void Awake()
 	{
 		clickDisabled = true;
-		UIEventListener.Get(CloseButton).onClick = new UIEventListener.VoidDelegate(CloseButtonOnClick);
+		UIEventListener.Get(CloseButton).onClick = CloseButtonOnClick;
 		clickDisabled = false;
 	}
 

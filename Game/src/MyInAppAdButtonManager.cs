@@ -8,7 +8,7 @@ public class MyInAppAdButtonManager : MonoBehaviour
 	{
 		set{
 			_order = value;
-			UILabel[] uilabels = base.gameObject.GetComponentsInChildren<UILabel>();
+			UILabel[] uilabels = gameObject.GetComponentsInChildren<UILabel>();
 			uilabels[0].text = _order;
 		}
 		get{
@@ -33,7 +33,7 @@ public class MyInAppAdButtonManager : MonoBehaviour
 	{
 		set{
 			_name = value;
-			UILabel[] uilabels = base.gameObject.GetComponentsInChildren<UILabel>();
+			UILabel[] uilabels = gameObject.GetComponentsInChildren<UILabel>();
 			uilabels[1].text = _name;
 		}
 		get{
@@ -46,7 +46,7 @@ public class MyInAppAdButtonManager : MonoBehaviour
 	{
 		set{
 			_description = value;
-			UILabel[] uilabels = base.gameObject.GetComponentsInChildren<UILabel>();
+			UILabel[] uilabels = gameObject.GetComponentsInChildren<UILabel>();
 			uilabels[2].text = _description;
 		}
 		get{
@@ -72,7 +72,7 @@ public class MyInAppAdButtonManager : MonoBehaviour
 		WWW www = new WWW(iconURL);
 		yield return www;
 
-		UITexture texture_icon = base.gameObject.GetComponentInChildren<UITexture>();
+		UITexture texture_icon = gameObject.GetComponentInChildren<UITexture>();
 		texture_icon.mainTexture = www.texture;
 	}
 }

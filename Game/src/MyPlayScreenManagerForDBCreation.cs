@@ -240,18 +240,18 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
 		
 		// Converts screen pixels to NGUI units, assuming 768 units of height. For example,
 		// 1024x768 gives a ratio of 1 and a width of 1024.
-		float ratio = (float)768/(float)Screen.height;
-		float NGUIScreenWidth = Mathf.Ceil(((float)Screen.width*(float)(ratio)));
+		float ratio = 768f/Screen.height;
+		float NGUIScreenWidth = Mathf.Ceil(Screen.width*ratio);
 
 		// Cells fill the width minus 1/15 of it. For example, 1024 units and 4 columns give (1024
 		// - 68.27) / 4 = 238.9.
-		float cellWidth = (NGUIScreenWidth - ((float)NGUIScreenWidth/15))/(float)numCols;
-		float bulbWidth = ((NGUIScreenWidth - ((float)NGUIScreenWidth/15))/(float)numCols);
+		float cellWidth = (NGUIScreenWidth - NGUIScreenWidth/15)/numCols;
+		float bulbWidth = (NGUIScreenWidth - NGUIScreenWidth/15)/numCols;
 		
 		// The square container uses a 1/20 margin, slightly larger than the cell area, so the grid
 		// sits inside it.
-		Grid_Container.GetComponent<UISprite>().width = (int)(NGUIScreenWidth - ((float)NGUIScreenWidth/20));
-		Grid_Container.GetComponent<UISprite>().height = (int)(NGUIScreenWidth - ((float)NGUIScreenWidth/20));
+		Grid_Container.GetComponent<UISprite>().width = (int)(NGUIScreenWidth - NGUIScreenWidth/20);
+		Grid_Container.GetComponent<UISprite>().height = (int)(NGUIScreenWidth - NGUIScreenWidth/20);
 		
 		//remove childs from grid
 		foreach(Transform child in Grid.transform)
@@ -762,7 +762,7 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
 	void RefreshCoinText()
 	{
 		// CoinLabel.text takes the coin count read from PlayerPrefs.
-		CoinLabel.text = MyPlayerPrefsManager.loadCoin().ToString();;
+		CoinLabel.text = MyPlayerPrefsManager.loadCoin().ToString();
 	}
 	
 }

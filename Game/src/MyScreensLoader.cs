@@ -387,8 +387,8 @@ public class MyScreensLoader : MonoBehaviour
 		//Resolve o problema da memoria
 		System.GC.Collect();
 		Resources.UnloadUnusedAssets();
-		Texture2D[] texturesInMem = FindObjectsOfType<Texture2D>() as Texture2D[];
-		UITexture[] texturesOnScreen = FindObjectsOfType<UITexture>() as UITexture[];
+		Texture2D[] texturesInMem = FindObjectsOfType<Texture2D>();
+		UITexture[] texturesOnScreen = FindObjectsOfType<UITexture>();
 		foreach (Texture2D texture in texturesInMem) {
 			if (Array.Find(texturesOnScreen, uiTexture => uiTexture.mainTexture == texture) == null)
 				Destroy(texture);

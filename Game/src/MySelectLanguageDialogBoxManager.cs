@@ -23,43 +23,35 @@ public class MySelectLanguageDialogBoxManager: MonoBehaviour{
 	void Awake() {
 
 		if(CloseButton != null){
-			UIEventListener listener = UIEventListener.Get(CloseButton);
-			listener.onClick = CloseButtonOnClick;
+			UIEventListener.Get(CloseButton).onClick = CloseButtonOnClick;
 		}
 
 		if(EnglishButton != null){
-			UIEventListener listener = UIEventListener.Get(EnglishButton);
-			listener.onClick = EnglishButtonOnClick;
+			UIEventListener.Get(EnglishButton).onClick = EnglishButtonOnClick;
 		}
 
 		if(SpanishButton != null){
-			UIEventListener listener = UIEventListener.Get(SpanishButton);
-			listener.onClick = SpanishButtonOnClick;
+			UIEventListener.Get(SpanishButton).onClick = SpanishButtonOnClick;
 		}
 		
 		if(KoreanButton != null){
-			UIEventListener listener = UIEventListener.Get(KoreanButton);
-			listener.onClick = KoreanButtonOnClick;
+			UIEventListener.Get(KoreanButton).onClick = KoreanButtonOnClick;
 		}
 
 		if(PortugueseButton != null){
-			UIEventListener listener = UIEventListener.Get(PortugueseButton);
-			listener.onClick = PortugueseButtonOnClick;
+			UIEventListener.Get(PortugueseButton).onClick = PortugueseButtonOnClick;
 		}
 		
 		if(GermanButton != null){
-			UIEventListener listener = UIEventListener.Get(GermanButton);
-			listener.onClick = GermanButtonOnClick;
+			UIEventListener.Get(GermanButton).onClick = GermanButtonOnClick;
 		}
 		
 		if(FrenchButton != null){
-			UIEventListener listener = UIEventListener.Get(FrenchButton);
-			listener.onClick = FrenchButtonOnClick;
+			UIEventListener.Get(FrenchButton).onClick = FrenchButtonOnClick;
 		}
 
 		if(ItalianButton != null){
-			UIEventListener listener = UIEventListener.Get(ItalianButton);
-			listener.onClick = ItalianButtonOnClick;
+			UIEventListener.Get(ItalianButton).onClick = ItalianButtonOnClick;
 		}
 	}
 	
