@@ -49,18 +49,18 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
         int numRows = QuestionManager.numRows;
         string bulbGridInString = string.Empty;
 
-        Boolean ifEndRow = true;
-        Boolean ifEndCol = true;
+        Boolean isFirstRow = true;
+        Boolean isFirstCol = true;
         for (int row=1; row<=numRows; row++)
         {
             // Flags put separators only between items, so there is no leading or trailing "|" or
             // ":".
-            if (!ifEndRow)
+            if (!isFirstRow)
                 bulbGridInString += "|";
-            ifEndCol = true;
+            isFirstCol = true;
             for (int col=1; col<=numCols; col++)
             {
-                if (!ifEndCol)
+                if (!isFirstCol)
                     bulbGridInString += ":";
 
                 string gridElementToGet = col + ":" + row;
@@ -72,9 +72,9 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
                     bulbGridInString += "T";
                 else
                     bulbGridInString += "F";
-                ifEndCol = false;
+                isFirstCol = false;
             }
-            ifEndRow = false;
+            isFirstRow = false;
         }
 
         //FOR DEBUG

@@ -60,9 +60,9 @@ public class MyQuestionManager : MonoBehaviour {
 		String[] list_question_temp = question.Split('|');
 		// Rows are separated by '|' and cells by ':', so "0:1:0|1:0:1" gives numCols 3 and numRows
 		// 2, both taken from the first row's shape.
-		String[] temp = list_question_temp[0].Split(':');
+		String[] firstRowCells = list_question_temp[0].Split(':');
 		
-		numCols = temp.Length;
+		numCols = firstRowCells.Length;
 		numRows = list_question_temp.Length;
 		
 		reader.Close();
