@@ -121,7 +121,7 @@ public class MyPlayScreenManagerForDBCreation : MonoBehaviour {
 		GameObject.Find("SoundManager").GetComponent<MySoundManager>().PlaySoundClick();
 		MyHintDialogBoxManager _dialogBoxManager = HintDialogBox.GetComponent<MyHintDialogBoxManager>();
 		_dialogBoxManager.TitleText = Localization.Get("Hint");
-		// The price of 100 shown here must match the 100 checked and deducted in ExecuteHint.
+		// The price shown here is the one that ExecuteHint checks and deducts.
 		_dialogBoxManager.MessageText = String.Format(Localization.Get("HintMessage"), MyGameConstants.COIN_HINT_SHOW_LETTER.ToString());
 		_dialogBoxManager.HintType = MyHintEnum.HINT_SHOW_LETTER;
 		_dialogBoxManager.dialogBoxDelegate = ExecuteHint;
